@@ -56,8 +56,7 @@ public class PlayerController : MonoBehaviour
 
         foreach(var obj in walls)
         {
-            WallController wall = obj.GetComponent<WallController>() as WallController;
-            wall.resetPosition();
+            obj.GetComponent<WallController>().resetPosition();
         }
         transform.position = new Vector3(0, 3.2F, 0);
 
