@@ -16,13 +16,11 @@ public class onPlayButtonClick : MonoBehaviour
 	void Start()
     {
 
-        Button btn = PlayButton.GetComponent < Button >();
-
         // Game starts idle until the play button is pressed, so walls stay still and touches are
         // ignored.
         GlobalVars.isPlaying = false;
 
-        btn.onClick.AddListener(removeUIElementsAnimation);
+        PlayButton.onClick.AddListener(removeUIElementsAnimation);
     }
     
     void disablePlayerAnim() 
