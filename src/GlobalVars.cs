@@ -38,7 +38,7 @@ public class GlobalVars
     public static int loadHighScore()
     {
         highScore = PlayerPrefs.GetInt("High Score");
-        return PlayerPrefs.GetInt("High Score");
+        return highScore;
     }
 
     /// <summary>
